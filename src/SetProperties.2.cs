@@ -1,0 +1,114 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace CreateTableColumnFile
+{
+    /// <summary>
+    /// Edited in a Windows Forms property grid: Description and Category supply the help text and
+    /// grouping shown there, and every value can be replaced before GetConnString builds the
+    /// connection string.
+    /// </summary>
+    public class SetProperties
+    {
+        /// <summary>
+        /// 产生的代码空间命名
+        /// </summary>
+        [Description("产生的代码空间命名"), Category("基础配置")]
+        public string NameSpace
+        {
+            get { return _namespace; }
+            set { _namespace = value; }
+        }
+
+        /// <summary>
+        /// Default namespace written into the generated code until the user changes it in the grid.
+        /// </summary>
+        private string _namespace = "SysDataLibs.TableClass";
+
+        /// <summary>
+        /// 表所在的类名
+        /// </summary>
+        [Description("表所在的类名"), Category("基础配置")]
+        public string TablesClassName
+        {
+            get { return _TablesClassName; }
+            set { _TablesClassName = value; }
+        }
+
+        private string _TablesClassName = "Tn";
+
+        /// <summary>
+        /// 服务器名
+        /// </summary>
+        [Description("服务器名"), Category("数据库链接配置")]
+        public string SERVER
+        {
+            get { return _server; }
+            set { _server = value; }
+        }
+
+        private string _server = "203.0.113.10";
+
+        /// <summary>
+        /// 数据库名
+        /// </summary>
+        [Description("数据库名"), Category("数据库链接配置")]
+        public string database
+        {
+            get { return _database; }
+            set { _database = value; }
+        }
+
+        private string _database = "DemoDb";
+
+        /// <summary>
+        /// 登录用户名
+        /// </summary>
+        [Description("登录用户名"), Category("数据库链接配置")]
+        public string uid
+        {
+            get { return _uid; }
+            set { _uid = value; }
+        }
+
+        private string _uid = "sa";
+        /// <summary>
+        /// 登录密码
+        /// </summary>
+        [Description("登录密码"), Category("数据库链接配置")]
+        public string pwd
+        {
+            get { return _pwd; }
+            set { _pwd = value; }
+        }
+
+        private string _pwd = "YOUR_PASSWORD";
+
+        /// <summary>
+        /// 是否要创建表类的相关方法
+        /// </summary>
+        [Description("是否要创建表类的相关方法"), Category("其他配置")]
+        public bool IsCreateMotheds
+        {
+            get { return _IsCreateMotheds; }
+            set { _IsCreateMotheds = value; }
+        }
+
+        /// <summary>
+        /// Defaults to true, so the related methods are generated unless turned off.
+        /// </summary>
+        private bool _IsCreateMotheds = true;
+
+        /// <summary>
+        /// 获取连接字符串
+        /// </summary>
+        /// <returns></returns>
+        public string GetConnString()
+        {
+            // Values are joined as they stand, with no quoting or escaping, so a ';' or '=' inside
+            // any of them splits the string into extra keys. A null field becomes an empty value,
+            // e.g. null pwd gives "pwd=;".
+            return "server=" + _server + ";database=" + _database + ";uid=" + _uid + ";pwd=" + _pwd + ";";
+        }
+    }
+}
