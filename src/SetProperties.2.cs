@@ -8,35 +8,8 @@ namespace CreateTableColumnFile
     /// grouping shown there, and every value can be replaced before GetConnString builds the
     /// connection string.
     /// </summary>
-    public class SetProperties
+    public partial class SetProperties
     {
-        /// <summary>
-        /// 产生的代码空间命名
-        /// </summary>
-        [Description("产生的代码空间命名"), Category("基础配置")]
-        public string NameSpace
-        {
-            get { return _namespace; }
-            set { _namespace = value; }
-        }
-
-        /// <summary>
-        /// Default namespace written into the generated code until the user changes it in the grid.
-        /// </summary>
-        private string _namespace = "SysDataLibs.TableClass";
-
-        /// <summary>
-        /// 表所在的类名
-        /// </summary>
-        [Description("表所在的类名"), Category("基础配置")]
-        public string TablesClassName
-        {
-            get { return _TablesClassName; }
-            set { _TablesClassName = value; }
-        }
-
-        private string _TablesClassName = "Tn";
-
         /// <summary>
         /// 服务器名
         /// </summary>
@@ -108,7 +81,7 @@ namespace CreateTableColumnFile
             // Values are joined as they stand, with no quoting or escaping, so a ';' or '=' inside
             // any of them splits the string into extra keys. A null field becomes an empty value,
             // e.g. null pwd gives "pwd=;".
-            return "server=" + _server + ";database=" + _database + ";uid=" + _uid + ";pwd=" + _pwd + ";";
+            return "server=" + pcDBAddr + "," + pcDBPortNum + ";database=" + pcDBName + ";uid=" + pcDBUserName + ";pwd=" + pcDBPassWord + ";";
         }
     }
 }

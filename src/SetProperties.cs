@@ -11,11 +11,15 @@ namespace CreateTableColumnFile
     /// Settings shown in the property grid. Each MakePara entry binds a grid row to the private
     /// field whose name matches the string, so renaming a field breaks its binding.
     /// </summary>
-    public class SetProperties : ValueParameters
+    public partial class SetProperties : ValueParameters
     {
         private string pcDBName = "PririZo_Server";
         private string pcNameSpace = "SysDataLibs";
         private string pcProjectName = "PririZo_Server";
+        private string pcDBAddr = "db.example";
+        private string pcDBPortNum = "1433";
+        private string pcDBUserName = "db_user";
+        private string pcDBPassWord = "<password>";
 
         public SetProperties()
         {

@@ -403,7 +403,7 @@ namespace CreateTableColumnFile
                             // The escaped backslash-quote pairs become plain quotes inside the
                             // generated code, so the generated lookup doubles apostrophes at run
                             // time.
-                            lcSearchCondition += (lcSearchCondition == "" ? "" : " and ") + lcName + "='\"+pc" + lcName.Trim() + ".Replace(\\\"'\\\",\\\"''\\\")+\"'";//创建查询 条件
+                            lcSearchCondition += (lcSearchCondition == "" ? "" : " and ") + lcName + "='\"+pc" + lcName.Trim() + ".Replace(\"'\",\"''\")+\"'";//创建查询 条件
                             lcSearchCondition1 += (lcSearchCondition1 == "" ? "" : "&&") + " pc" + lcName + ".Trim().Length > 0";
                         }
                         loColInfo.MoveNext();
