@@ -554,24 +554,28 @@ namespace CreateTableColumnFile
         }
 
         /// <summary>
-        /// Always takes index 0 because removing an item reindexes the remaining selection; the
-        /// loop ends once nothing is selected.
+        /// The selected items are copied and the selection cleared before they move, because
+        /// Mono's ListBox does not reindex the remaining selection when an item is removed.
         /// </summary>
         private void btLeftToRight_Click(object sender, EventArgs e)
         {
-            while (lbSource.SelectedItems.Count > 0)
+            var loItems = new System.Collections.ArrayList(lbSource.SelectedItems);
+            lbSource.ClearSelected();
+            foreach (var item in loItems)
             {
-                lbDesc.Items.Add(lbSource.SelectedItems[0]);
-                lbSource.Items.Remove(lbSource.SelectedItems[0]);
+                lbDesc.Items.Add(item);
+                lbSource.Items.Remove(item);
             }
         }
 
         private void btRightToLeft_Click(object sender, EventArgs e)
         {
-            while (lbDesc.SelectedItems.Count > 0)
+            var loItems = new System.Collections.ArrayList(lbDesc.SelectedItems);
+            lbDesc.ClearSelected();
+            foreach (var item in loItems)
             {
-                lbSource.Items.Add(lbDesc.SelectedItems[0]);
-                lbDesc.Items.Remove(lbDesc.SelectedItems[0]);
+                lbSource.Items.Add(item);
+                lbDesc.Items.Remove(item);
             }
         }
 

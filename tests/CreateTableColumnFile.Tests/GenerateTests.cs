@@ -73,7 +73,11 @@ namespace CreateTableColumnFile.Tests
                 loSource.ClearSelected();
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(loSource, new object[] { new KeyEventArgs(Keys.Control | Keys.A) });
-                Assert.Equal(loSource.Items.Count, loSource.SelectedItems.Count);
+                int lnCount = loSource.Items.Count;
+                Assert.Equal(lnCount, loSource.SelectedItems.Count);
+                loApp.Click("btLeftToRight");
+                Assert.Empty(loSource.Items);
+                Assert.Equal(lnCount, loDesc.Items.Count);
             }
         }
 
