@@ -81,7 +81,7 @@ namespace SysBaseLibs
 
         PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties()
         {
-            return new PropertyDescriptorCollection(_paras.ToArray());
+            return ((ICustomTypeDescriptor)this).GetProperties(null);
         }
 
         PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties(Attribute[] attributes)
