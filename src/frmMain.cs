@@ -284,9 +284,12 @@ namespace CreateTableColumnFile
                             valueStr = valueStr.Replace("'", "''");
                             // Only the exact strings "int" and "money" stay unquoted; all other
                             // types, including numeric ones such as bigint or decimal, are written
-                            // as quoted text, which SQL Server converts implicitly.
+                            // as quoted text, which SQL Server converts implicitly. A NULL cell
+                            // is written as null.
                             if (dataType != "int" && dataType != "money")
                                 valueStr = "'" + valueStr + "'";
+                            if (loQryData.CurrentRow[columnName] == DBNull.Value)
+                                valueStr = "null";
                             lcColumns += (lcColumns == "" ? "" : ",") + columnName;
                             lcColValues += (lcColValues == "" ? "" : ",") + valueStr;
                             loColInfo.MoveNext();
@@ -728,6 +731,8 @@ namespace CreateTableColumnFile
                             valueStr = valueStr.Replace("'", "''");
                             if (dataType != "int" && dataType != "money")
                                 valueStr = "'" + valueStr + "'";
+                            if (loQryData.CurrentRow[columnName] == DBNull.Value)
+                                valueStr = "null";
                             if (loColInfo.GetBool("PrimaryKey"))
                                 lcWhere += (lcWhere == "" ? "" : " and ") + columnName + "=" + valueStr;
                             else

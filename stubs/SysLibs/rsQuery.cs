@@ -55,6 +55,11 @@ namespace SysDataLibs
             return _pos < RecCount;
         }
 
+        public DataRow CurrentRow
+        {
+            get { return _table.Rows[_pos]; }
+        }
+
         public string GetString(string pcField)
         {
             object loValue = _table.Rows[_pos][pcField];

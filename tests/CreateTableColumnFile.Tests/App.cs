@@ -103,9 +103,9 @@ namespace CreateTableColumnFile.Tests
         }
 
         /// <summary>
-        /// Test tables: t_order (key, auto-increment, int, decimal, text with an apostrophe),
-        /// t_nokey (no key), t_bare (never given metadata), the view t_view. Sys_Tables holds
-        /// t_order alone; Sys_TableColumns holds t_order and t_nokey.
+        /// Test tables: t_order (key, auto-increment, int, decimal, text with an apostrophe, and a
+        /// row of NULLs), t_nokey (no key), t_bare (never given metadata), the view t_view.
+        /// Sys_Tables holds t_order alone; Sys_TableColumns holds t_order and t_nokey.
         /// </summary>
         private static void Prepare()
         {
@@ -113,7 +113,7 @@ namespace CreateTableColumnFile.Tests
                 return;
             Scalar("DROP VIEW IF EXISTS t_view; DROP TABLE IF EXISTS t_order, t_nokey, t_bare;" +
                 " CREATE TABLE t_order (OrderId int AUTO_INCREMENT PRIMARY KEY, Qty int, Price decimal(10,2), Note varchar(50));" +
-                " INSERT INTO t_order (Qty, Price, Note) VALUES (@qty, @price, @note);" +
+                " INSERT INTO t_order (Qty, Price, Note) VALUES (@qty, @price, @note), (NULL, @price, NULL);" +
                 " CREATE TABLE t_nokey (Code varchar(10), Amount int);" +
                 " INSERT INTO t_nokey VALUES (@code, @qty);" +
                 " CREATE TABLE t_bare (Id int PRIMARY KEY);" +

@@ -115,6 +115,7 @@ namespace CreateTableColumnFile.Tests
                 loApp.Pick("t_order");
                 loApp.Click("btCreate");
                 Assert.Contains(" insert into t_order (Note,OrderId,Price,Qty) values ('it''s',1,'3.50',2)", Read("SqlRecords.sql"));
+                Assert.Contains(" insert into t_order (Note,OrderId,Price,Qty) values (null,2,'3.50',null)", Read("SqlRecords.sql"));
             }
         }
 
@@ -126,6 +127,7 @@ namespace CreateTableColumnFile.Tests
                 loApp.Pick("t_order");
                 loApp.Click("button1");
                 Assert.Contains(" Update t_order set Note='it''s',Price='3.50',Qty=2 where OrderId=1", Read("SqlUpdateRecords.sql"));
+                Assert.Contains(" Update t_order set Note=null,Price='3.50',Qty=null where OrderId=2", Read("SqlUpdateRecords.sql"));
             }
         }
 
