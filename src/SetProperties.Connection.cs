@@ -80,7 +80,7 @@ namespace CreateTableColumnFile
         {
             // Values are joined as they stand, with no quoting or escaping, so a ';' or '=' inside
             // any of them splits the string into extra keys. A null field becomes an empty value,
-            // e.g. null pwd gives "pwd=;".
+            // e.g. a null password gives "pwd=;".
             return "server=" + pcDBAddr + "," + pcDBPortNum + ";database=" + pcDBName + ";uid=" + pcDBUserName + ";pwd=" + pcDBPassWord + ";";
         }
     }
