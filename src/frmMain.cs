@@ -87,7 +87,6 @@ namespace CreateTableColumnFile
                     }
                     lcCol = "===========================" + item.Id + "======================\r\n   " + lcCol + " \r\n \r\n";
                     lcStr += lcCol;
-                    lcCol = "";
                 }
 
             }
@@ -114,8 +113,6 @@ namespace CreateTableColumnFile
             lcTables += "    public class " + _properties.TablesClassName + " \r\n";
             lcTables += "    {\r\n";
             ThreadLog.LogInfo("产生所有的表名……");
-            int total = poTables.Count;
-            int i = 0;
             foreach (var item in poTables)
             {
                 // The summary is added only when Sys_Tables holds the table; the constant is
@@ -128,8 +125,6 @@ namespace CreateTableColumnFile
                 }
                 lcTables += "        public const string " + item.Id + " = \"" + item.Id + "\";\r\n";
                 ThreadLog.LogInfo("产生表" + item);
-
-                i++;
             }
             lcTables += "    }\r\n";
             lcTables += "}\r\n";
@@ -380,7 +375,6 @@ namespace CreateTableColumnFile
                     loColInfo.MoveFirst();
                     for (int i = 0; i < loColInfo.RecCount; i++)
                     {
-                        string lcType = loColInfo.GetString("DataType");
                         string lcName = loColInfo.GetString("ColumnId").Trim();
                         loStrBuild.Append("         _" + lcName + "=UtilStr.StrFromObj(poRow[c" + lcName.Trim() + "]);  \r\n");
                         loColInfo.MoveNext();
@@ -436,7 +430,6 @@ namespace CreateTableColumnFile
                     for (int i = 0; i < loColInfo.RecCount; i++)
                     {
                         
-                        string lcType = loColInfo.GetString("DataType");
                         string lcName = loColInfo.GetString("ColumnId").Trim();
                         loStrBuild.Append("        private string _" + lcName + "=\"\";  \r\n");
                         loStrBuild.Append("        public string " + lcName + "  \r\n");
@@ -472,7 +465,6 @@ namespace CreateTableColumnFile
                     loColInfo.MoveFirst();
                     for (int i = 0; i < loColInfo.RecCount; i++)
                     {
-                        string lcType = loColInfo.GetString("DataType");
                         string lcName = loColInfo.GetString("ColumnId").Trim();
                         string lcVal = "'\"+(_" + lcName.Trim() + " ?? \"\").Replace(\"'\",\"''\")+\"'";
 
@@ -594,11 +586,11 @@ namespace CreateTableColumnFile
         }
         private void SetMsg(double pcMsg)
         {
-            SetMsg(pcMsg.ToString() ?? "");
+            SetMsg(pcMsg.ToString());
         }
         private void SetMsg(int pcMsg)
         {
-            SetMsg(pcMsg.ToString() ?? "");
+            SetMsg(pcMsg.ToString());
         }
         private void SetMsg(string pcMsg)
         {
